@@ -125,6 +125,13 @@ public class GameManager : MonoBehaviour
 		// The enemy bullet sound is muted for the first 2 seconds; Enemysound unmutes it.
 		GameObject.Find("Enemybulletsound").audio.mute = true;
 		Invoke("Enemysound", 2f);
+		// The six radio lines play in order, 5 s apart.
+		Invoke("PlayFirstVoiceSound", 5f);
+		Invoke("PlaySeconVoiceSound", 10f);
+		Invoke("PlayThirdVoiceSound", 15f);
+		Invoke("PlayForthVoiceSound", 20f);
+		Invoke("PlayFithVoiceSound", 25f);
+		Invoke("PlaySixthVoiceSound", 30f);
 		this.muzzleFlash.enabled = false;
 		// Screen size is read again here so every GUI rect uses the size at Start.
 		SW = Screen.width;
@@ -137,6 +144,7 @@ public class GameManager : MonoBehaviour
 		
 		loadResources();
 		isAdsPause=true;		
+		bestScore = PlayerPrefs.GetInt("bestScore");
 		clockFGMaxWidth = clockFG.width;
 		// The bar divides by 100 and 1.23, so 102 gives 1.02 * 239 / 1.23 ≈ 198 px when SH = 720
 		// (btnHealthWidth 239).
@@ -211,9 +219,10 @@ public class GameManager : MonoBehaviour
 
 	
 	void LateUpdate() {
-		// m_LastFrameShot starts at -10, so the flash stays off until the first shot. It then
-		// shows only on the frame that fired.
-		if (this.m_LastFrameShot == Time.frameCount) {
+		// m_LastFrameShot starts at -10, so the flash stays off until the first shot. BulletFire
+		// runs from OnGUI, after this frame's LateUpdate, so the flash shows on the next frame only,
+		// the first one drawn after the shot.
+		if (this.m_LastFrameShot == Time.frameCount - 1) {
 			this.muzzleFlash.enabled = true;
 		}
 
@@ -237,6 +246,7 @@ public class GameManager : MonoBehaviour
 			explosion.gameObject.particleSystem.Play();
 			LauncherEnemy.isRocketFire = false;
 			Invoke ("Explosion", 1);
+			shake();
 		}
 	}
 	
@@ -245,12 +255,13 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This is called from OnGUI, so GUI calls work here, and the whole body repeats on every GUI
-	/// event while health is at or below 0.
+	/// This is called from OnGUI, so GUI calls work here, and the whole body but the ad repeats on
+	/// every GUI event while health is at or below 0; the ad is shown once.
 	/// </summary>
 	void OnDeath () {
 		if (!isDeathAds){
 			AdsManager.ShowHeyzapInterstitial();
+			isDeathAds = true;
 		}		
 		GUI.DrawTexture(new Rect(0,0,SW,SH), texBG);
 		// The best score is written only when beaten, and Save flushes it to disk at once.
