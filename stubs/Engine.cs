@@ -242,8 +242,7 @@ namespace UnityEngine
 		/// <summary>Calls the method, private ones too, after time seconds unless this object is gone.</summary>
 		public void Invoke(string methodName, float time)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, Engine.Any, null, System.Type.EmptyTypes, null);
-			Engine.Schedule(Time.time + time, this, () => m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null));
+			Engine.Schedule(Time.time + time, this, () => Engine.Call(this, methodName));
 		}
 
 		/// <summary>Runs to the first yield now, and on from there in later frames.</summary>
