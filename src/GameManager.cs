@@ -405,6 +405,7 @@ public class GameManager : MonoBehaviour
 			// fire, and BulletFire's checks decide.
 			for ( int i = 0; i <  Input.touchCount; i++ )
             if ( rectFire.Contains(Input.GetTouch(i).position) && Input.touchCount > 0){
+					isFireButtonTexture = false;
 					BulletFire();	
 			}
 			if(!isFireButtonTexture){
@@ -479,6 +480,7 @@ public class GameManager : MonoBehaviour
 			case "HeliEnmies":
 				HitHeliEnemy();				
 				bloodEffect = (GameObject)Instantiate(bloodSplash, hit.point, transform.rotation);
+				Destroy (bloodEffect, 1.0f);
 				break;
 			case "Container":
 				GameObject smoke = (GameObject)Instantiate(metal, hit.point, transform.rotation);
