@@ -234,9 +234,8 @@ public class GameManager : MonoBehaviour
 	void Update(){
 		
 		// The player's height is pinned every frame.
-		float heitoFixed = 7.934039f;
 		Vector3 playerPos = GameObject.Find("Player").transform.localPosition;
-		playerPos.y = heitoFixed;		
+		playerPos.y = 7.934039f;		
 		GameObject.Find("Player").transform.localPosition = playerPos;
 		
 		// The rocket flag is static and is cleared once handled, so each launch plays the
@@ -288,8 +287,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	void shake () {
-		int shake = Random.Range (0,3);
-		if (shake == 1) {
+		if (Random.Range (0,3) == 1) {
 			this.script.enabled = true;
 		}
 	}
@@ -364,11 +362,11 @@ public class GameManager : MonoBehaviour
 		// While MAX_HEALTH equals INITIAL_HEALTH, currentHealth is read on a 0 to 100 scale. Once
 		// MAX_HEALTH changes, it overwrites currentHealth and is scaled on 0 to 1000.
 		if (MAX_HEALTH == INITIAL_HEALTH) {
-			healthBarWidth = (float) (currentHealth / (100) * btnHealthWidth/1.23f);
+			healthBarWidth = currentHealth / 100 * btnHealthWidth/1.23f;
 		}
 		else {
 			currentHealth = MAX_HEALTH;
-			healthBarWidth = (float) (currentHealth / 1000 * btnHealthWidth/1.23f);
+			healthBarWidth = currentHealth / 1000 * btnHealthWidth/1.23f;
 		}	
 		// Health Bar
 		GUI.DrawTexture( new Rect(btnHealthX,btnHealthY,btnHealthWidth, btnHealthHeight), clockBG);
@@ -461,9 +459,8 @@ public class GameManager : MonoBehaviour
 		// The hit handlers read the shared hit field, so they are only valid right after this
 		// Raycast fills it.
 		if (Physics.Raycast(ray, out hit)) {
-			string hitTag = hit.collider.tag;
 			
-			switch  (hitTag){
+			switch  (hit.collider.tag){
 				
 			case "Enemy1":
 				hitEnemy1();				
@@ -542,7 +539,7 @@ public class GameManager : MonoBehaviour
 			AudioSource.PlayClipAtPoint(hit3WellDoneSound, transform.position);
 		}
 		// A ragdoll replaces the soldier at the hit point and is removed after 4 s.
-		GameObject launcherDeath = (GameObject)Instantiate(LauncherRegdoll,hit.point, hit.transform.rotation) as GameObject;
+		GameObject launcherDeath = (GameObject)Instantiate(LauncherRegdoll,hit.point, hit.transform.rotation);
 		bloodEffect = (GameObject)Instantiate(bloodSplash, hit.point, transform.rotation);
 		Destroy (bloodEffect, 1.0f);
 		
