@@ -150,7 +150,7 @@ public class GameManager : MonoBehaviour
 		// (btnHealthWidth 239).
 		currentHealth=100+2;
 		// Static fields outlive Application.LoadLevel, so they are reset here on each restart.
-		MAX_HEALTH = 1000;
+		MAX_HEALTH = INITIAL_HEALTH;
 		btnHealthWidth = (int)(SH * 0.332f);
 		btnHealthHeight = (int)(SH * 0.043f);
 		btnHealthX = (int)(SH * 0.020f);
@@ -366,7 +366,7 @@ public class GameManager : MonoBehaviour
 		}
 		else {
 			currentHealth = MAX_HEALTH;
-			healthBarWidth = currentHealth / 1000 * btnHealthWidth/1.23f;
+			healthBarWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth/1.23f;
 		}	
 		// Health Bar
 		GUI.DrawTexture( new Rect(btnHealthX,btnHealthY,btnHealthWidth, btnHealthHeight), clockBG);
