@@ -73,8 +73,8 @@ public class GameManager : MonoBehaviour
 	private Texture texFire;
 	private Texture texSnipper;
 	private Texture targetPointer;
-	private Texture clockBG;
-	private Texture clockFG;
+	private Texture healthBarBG;
+	private Texture healthBarFG;
 	private Texture texResume;
 	private Texture texRestart;
 	private Texture texMenu;
@@ -83,7 +83,7 @@ public class GameManager : MonoBehaviour
 	private Texture gameoverTex;
 	[System.NonSerialized]
 	public static bool isPause=false;
-	private float clockFGMaxWidth;
+	private float healthBarFGMaxWidth;
 	private float currentHealth;
 	private int btnHealthX;
 	private int btnHealthY;
@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 		loadResources();
 		isAdsPause=true;		
 		bestScore = PlayerPrefs.GetInt("bestScore");
-		clockFGMaxWidth = clockFG.width;
+		healthBarFGMaxWidth = healthBarFG.width;
 		// The bar divides by 100 and 1.23, so 102 gives 1.02 * 239 / 1.23 ≈ 198 px when SH = 720
 		// (btnHealthWidth 239).
 		currentHealth=100+2;
@@ -206,8 +206,8 @@ public class GameManager : MonoBehaviour
 		texFire = (Texture)Resources.Load("fire-btn",typeof(Texture));
 		texSnipper = (Texture)Resources.Load("target-btn",typeof(Texture));
 		targetPointer = (Texture)Resources.Load("texTargetPointer",typeof(Texture));
-		clockBG = (Texture)Resources.Load("health-bar",typeof(Texture));
-		clockFG = (Texture)Resources.Load("health-bar2",typeof(Texture));		
+		healthBarBG = (Texture)Resources.Load("health-bar",typeof(Texture));
+		healthBarFG = (Texture)Resources.Load("health-bar2",typeof(Texture));		
 		texResume = (Texture)Resources.Load("resume",typeof(Texture));		
 		texRestart = (Texture)Resources.Load("restart",typeof(Texture));
 		texMenu = (Texture)Resources.Load("menu",typeof(Texture));
@@ -369,8 +369,8 @@ public class GameManager : MonoBehaviour
 			healthBarWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth/1.23f;
 		}	
 		// Health Bar
-		GUI.DrawTexture( new Rect(btnHealthX,btnHealthY,btnHealthWidth, btnHealthHeight), clockBG);
-		GUI.DrawTexture(new Rect(SH * 0.059f ,btnHealthY + btnHealthY *1.8f,healthBarWidth, btnHealthHeight-(btnHealthHeight*1.6f)), clockFG);
+		GUI.DrawTexture( new Rect(btnHealthX,btnHealthY,btnHealthWidth, btnHealthHeight), healthBarBG);
+		GUI.DrawTexture(new Rect(SH * 0.059f ,btnHealthY + btnHealthY *1.8f,healthBarWidth, btnHealthHeight-(btnHealthHeight*1.6f)), healthBarFG);
 		
 		// Snipper
 		if(GUI.Button(new Rect(SW- SH * 0.146f, SH * 0.401f, SH * 0.128f, SH * 0.128f),texSnipper, guiSkin.customStyles[0])){
@@ -480,8 +480,8 @@ public class GameManager : MonoBehaviour
 				Destroy (bloodEffect, 1.0f);
 				break;
 			case "Container":
-				GameObject smoke = (GameObject)Instantiate(metal, hit.point, transform.rotation);
-				Destroy (smoke, 1.0f);				
+				GameObject metalObj = (GameObject)Instantiate(metal, hit.point, transform.rotation);
+				Destroy (metalObj, 1.0f);				
 				AudioSource.PlayClipAtPoint(metalSound,transform.position);
 				break;			
 			case "HeliEffct":
